@@ -27,7 +27,7 @@ public class BaseMenu : MonoBehaviour
 
 	}
 
-	public BaseButtonsMenu baseButtonsMenu;
+	public MenuButtons baseButtonsMenu;
 
 	/// <summary>
 	/// Raises the menu will appear event.

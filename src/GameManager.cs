@@ -95,6 +95,7 @@ public class GameManager : MonoBehaviour {
 
         ConsoliAds.Instance.LoadRewarded(4);
         makeUIDirtyState();
+        PushMenu();
     }
 
     void Update() {

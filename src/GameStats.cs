@@ -194,7 +194,7 @@ public class GameStats : MonoBehaviour {
     }    
 
 	/// <summary>
-	/// Unlocks levels 2 through 6 only. The lock for level 7 is left as stored.
+	/// Unlocks levels 2 through 7, every level the map locks.
 	/// </summary>
 	public void UnlockAllLevels()
 	{
@@ -203,6 +203,7 @@ public class GameStats : MonoBehaviour {
 		IsLevel4locked="False";
 		IsLevel5locked="False";
 		IsLevel6locked="False";
+		IsLevel7locked="False";
 	}
 
 	/// <summary>
@@ -214,7 +215,7 @@ public class GameStats : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Same level unlocks as UnlockAllLevels, plus ad removal, so level 7 keeps its stored lock.
+	/// Same level unlocks as UnlockAllLevels (2 through 7), plus ad removal.
 	/// </summary>
 	public void UnlockEverything()
 	{
@@ -223,6 +224,7 @@ public class GameStats : MonoBehaviour {
 		IsLevel4locked="False";
 		IsLevel5locked="False";
 		IsLevel6locked="False";
+		IsLevel7locked="False";
 		AdsRemoved="True";
     }
 }

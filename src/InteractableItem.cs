@@ -441,7 +441,7 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 Invoke("ResetBarFiller", 0.2f);
                 Vector3 localPos = GetComponent<RectTransform>().localPosition;
                 //reset Starting Value
-                GetComponent<RectTransform>().localPosition = startPosition;
+                GetComponent<RectTransform>().position = startPosition;
 
                 if (GameManager.Instance.currentState == GameManager.GameState.FacialScene)
                 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Store overlay. Opening it requests an interstitial without checking the ads-removed flag here.
+/// Store overlay. Opening it requests an interstitial unless the ads were removed, as MapScreen does.
 /// </summary>
 public class Store : BaseMenu
 {
@@ -29,7 +29,10 @@ public class Store : BaseMenu
     // Use this for initialization
     void Start()
     {
-        ConsoliAds.Instance.ShowInterstitial(2);
+        if (GameManager.Instance.gameStats.AdsRemoved == "False")
+        {
+            ConsoliAds.Instance.ShowInterstitial(2);
+        }
     }
 
     // Update is called once per frame
