@@ -104,7 +104,7 @@ public static class Scene
 
     static TransitionMove Move(GameObject go)
     {
-        return Tween<TransitionMove>(go, go.transform.localPosition, go.transform.localPosition);
+        return Tween<TransitionMove>(go, go.transform.localPosition, go.transform.localPosition + new Vector3(0, 200, 0));
     }
 
     static T Menu<T>(Transform prefabs, GS state, bool popup = false) where T : BaseMenu
@@ -380,7 +380,7 @@ public static class Scene
         item.itemToRub = target;
         item.timeToCompleteRubbing = 0.1f;
         item.barFiller = Obj(item.name + " Bar", scene, false);
-        Add<Image>("Fill", item.barFiller.transform);
+        Add<Image>("Fill", item.barFiller.transform).fillAmount = 0;
         return item.gameObject;
     }
 

@@ -43,11 +43,6 @@ public class MenuManager : MonoBehaviour
     public void PushMenu(GameManager.GameState state)
     {
         BaseMenu prefab = System.Array.Find(menus, m => m.state == state);
-        if (prefab == null)
-        {
-            Debug.Log("No menu for " + state);
-            return;
-        }
         if (!prefab.isPopup)
         {
             while (OpenMenus.Count > 0)
@@ -59,8 +54,6 @@ public class MenuManager : MonoBehaviour
         BaseMenu menu = Instantiate(prefab);
         menu.transform.SetParent(GameManager.Instance.uiRoot.transform, false);
         menu.MenuWillAppear();
-        // A prefab kept inactive comes to life here.
-        menu.gameObject.SetActive(true);
         OpenMenus.Push(menu);
         menu.MenuDidAppear();
         SetState(state);

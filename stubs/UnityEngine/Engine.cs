@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 
@@ -36,7 +35,7 @@ namespace UnityEngine
 
         static readonly List<Timer> invokes = new List<Timer>();
         static readonly List<Timer> coroutines = new List<Timer>();
-        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         internal static void Log(string line)
         {
@@ -354,7 +353,7 @@ namespace UnityEngine
         // A parameterless method found by name, private and base-class ones too.
         static void Call(Component c, string method, bool complain)
         {
-            MethodInfo m = FindMethod(c.GetType(), method, false);
+            MethodInfo m = FindMethod(c.GetType(), method);
             if (m != null)
             {
                 Invoke(m, c, null);
@@ -365,35 +364,9 @@ namespace UnityEngine
             }
         }
 
-        // Calls a method with no parameter or one (value converted from a string if needed); false if none.
-        internal static bool CallByName(Object target, string method, object value)
+        static MethodInfo FindMethod(Type type, string name)
         {
-            MethodInfo m = FindMethod(target.GetType(), method, true);
-            if (m == null)
-            {
-                return false;
-            }
-            ParameterInfo[] ps = m.GetParameters();
-            Invoke(m, target, ps.Length == 0 ? null : new object[] { Convert(value, ps[0].ParameterType) });
-            return true;
-        }
-
-        static object Convert(object value, Type type)
-        {
-            if (value == null)
-            {
-                return type.IsValueType ? Activator.CreateInstance(type) : null;
-            }
-            if (value is string s && !type.IsInstanceOfType(value))
-            {
-                return type.IsEnum ? Enum.Parse(type, s) : System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
-            }
-            return value;
-        }
-
-        static MethodInfo FindMethod(Type type, string name, bool oneParameter)
-        {
-            (Type, string, bool) key = (type, name, oneParameter);
+            (Type, string) key = (type, name);
             if (methods.TryGetValue(key, out MethodInfo found))
             {
                 return found;
@@ -403,8 +376,7 @@ namespace UnityEngine
             {
                 foreach (MethodInfo m in t.GetMethods(flags))
                 {
-                    int count = m.GetParameters().Length;
-                    if (m.Name == name && !m.IsGenericMethodDefinition && (count == 0 || (oneParameter && count == 1)))
+                    if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length == 0)
                     {
                         found = m;
                         break;

@@ -125,25 +125,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        // Calls the method (private too) on every MonoBehaviour of an active object, enabled or not.
-        // A string value is converted to the parameter's type. Returns whether any script had the method.
-        public bool SendMessage(string methodName, object value = null)
-        {
-            bool received = false;
-            if (!activeInHierarchy)
-            {
-                return false;
-            }
-            foreach (Component c in components.ToArray())
-            {
-                if (c is MonoBehaviour && !c.destroyed && Engine.CallByName(c, methodName, value))
-                {
-                    received = true;
-                }
-            }
-            return received;
-        }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.objects)
@@ -204,19 +185,9 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return gameObject.GetComponents<T>();
-        }
-
-        public bool SendMessage(string methodName, object value = null)
-        {
-            return gameObject.SendMessage(methodName, value);
         }
     }
 
