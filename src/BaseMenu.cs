@@ -27,6 +27,14 @@ public class BaseMenu : MonoBehaviour
 
 	}
 
+	/// <summary>
+	/// Invoked by name by the level scenes a moment after their end.
+	/// </summary>
+	protected void PushMapScreen()
+	{
+		MenuManager.Instance.PushMenu(GameManager.GameState.MapScreen);
+	}
+
 	public MenuButtons baseButtonsMenu;
 
 	/// <summary>

@@ -78,9 +78,4 @@ public class DressupForDate : BaseMenu
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.scene7EndVoiceOver);
         Invoke("PushMapScreen", 2f);
     }
-
-    private void PushMapScreen()
-    {
-        MenuManager.Instance.PushMenu(GameManager.GameState.MapScreen);
-    }
 }

@@ -84,9 +84,4 @@ public class HealthCareScene : BaseMenu
         GameManager.Instance.gameStats.IsLevel4locked = "False";
         Invoke("PushMapScreen", 2f);
     }
-
-    private void PushMapScreen()
-    {
-        MenuManager.Instance.PushMenu(GameManager.GameState.MapScreen);
-    }
 }

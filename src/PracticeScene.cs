@@ -45,9 +45,4 @@ public class PracticeScene : BaseMenu
         GameManager.Instance.gameStats.IsLevel5locked = "False";
         Invoke("PushMapScreen", 2f);
     }
-
-    private void PushMapScreen()
-    {
-        MenuManager.Instance.PushMenu(GameManager.GameState.MapScreen);
-    }
 }

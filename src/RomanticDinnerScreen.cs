@@ -30,9 +30,4 @@ public class RomanticDinnerScreen : BaseMenu
         GameManager.Instance.gameStats.IsLevel3locked = "False";
         Invoke("PushMapScreen", 2f);
     }
-
-    private void PushMapScreen()
-    {
-        MenuManager.Instance.PushMenu(GameManager.GameState.MapScreen);
-    }
 }
