@@ -170,7 +170,7 @@ public static class Scene
         story.story3 = Spr("story3");
         story.bg = Add<Image>("Bg", story.transform, false);
         story.bg.sprite = story.story1;
-        story.storyText = new[] { "Once upon a time.", "She met him.", "Then came the date." };
+        story.storyText = new[] { "Page one.", "Page two.", "Page three." };
         GameObject label = Obj("StoryText", story.transform);
         label.AddComponent<Text>();
         story.storyTextLabel = label.AddComponent<UITextTypeWriter>();

@@ -120,9 +120,9 @@ public class MenuTests : GameTest
         Assert.True(Find("MainMenu(Clone)") == null);
         Assert.True(Logged("sound: storyLine1 on oneshot"));
         string typed = Typed();
-        Assert.True(typed.Length > 0 && typed.Length < 4 && "Once upon a time.".StartsWith(typed), typed);
+        Assert.True(typed.Length > 0 && typed.Length < 4 && "Page one.".StartsWith(typed), typed);
         Wait(1f);
-        Assert.Equal("Once upon a time.", Typed());
+        Assert.Equal("Page one.", Typed());
         Assert.Equal("story1", Sprite("Bg"));
         Wait(4.5f);
         Assert.Equal("story2", Sprite("Bg"));
@@ -145,7 +145,7 @@ public class MenuTests : GameTest
         Do("StoryLineScreen", "SkipBtnCallBack");
         Assert.Equal("story3", Sprite("Bg"));
         Wait(11.5f);
-        Assert.Equal("Then came the date.", Typed());
+        Assert.Equal("Page three.", Typed());
         Assert.Equal(1, Count("sound: storyLine2 on oneshot"));
         Assert.Equal(1, Count("sound: storyLine3 on oneshot"));
         Assert.Equal(GS.StoryLineScreen, Game.currentState);
@@ -185,7 +185,7 @@ public class MenuTests : GameTest
         Assert.False(Logged("ads: show interstitial 0"));
         Stats.AdsRemoved = "True";
         Open(GS.MapScreen);
-        Assert.Equal(1, Engine.log.FindAll(l => l.StartsWith("ads: show interstitial")).Count);
+        Assert.Single(Engine.log.FindAll(l => l.StartsWith("ads: show interstitial")));
     }
 
     [Fact]
