@@ -32,16 +32,18 @@ public class PracticeScene : BaseMenu
 
     public void AngryBtnCallBack()
     {
-        GameManager.Instance.isAngry = true;
-        SoundManager.Instance.Play_OneShot(SoundManager.Instance.scene4AngryVoiceOver);
-        GameManager.Instance.gameStats.IsLevel5locked = "False";
-        Invoke("PushMapScreen", 2f);
+        Choose(true, SoundManager.Instance.scene4AngryVoiceOver);
     }
 
     public void NotAngryBtnCallBack()
     {
-        GameManager.Instance.isAngry = false;
-        SoundManager.Instance.Play_OneShot(SoundManager.Instance.scene4NotAngryVoiceOver);
+        Choose(false, SoundManager.Instance.scene4NotAngryVoiceOver);
+    }
+
+    void Choose(bool angry, AudioClip voiceOver)
+    {
+        GameManager.Instance.isAngry = angry;
+        SoundManager.Instance.Play_OneShot(voiceOver);
         GameManager.Instance.gameStats.IsLevel5locked = "False";
         Invoke("PushMapScreen", 2f);
     }
