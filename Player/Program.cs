@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Runs the scene: reads commands from standard input, one a line, and prints the engine's log.
@@ -14,6 +15,8 @@ public static class Program
     public static void Main()
     {
         Scene.Build();
+        // The first frames: the first menu is open before the player's first command, as on screen.
+        Engine.Run(0.1f);
         printed = 0;
         Print();
         string line;
@@ -62,15 +65,48 @@ public static class Program
                 n--;
             }
             string arg = n + 1 < words.Length ? string.Join(" ", words, n + 1, words.Length - n - 1) : null;
-            Deliver(string.Join(" ", words, 0, n), words[n], arg);
+            if (words[n] == "click" && arg == null)
+            {
+                Click(string.Join(" ", words, 0, n));
+            }
+            else
+            {
+                Deliver(string.Join(" ", words, 0, n), words[n], arg);
+            }
         }
+    }
+
+    /// <summary>
+    /// Clicks the Button of the active object named objectName, as the engine does: its onClick
+    /// runs only while it is interactable (else `not interactable` logged), then one frame runs.
+    /// </summary>
+    public static bool Click(string objectName)
+    {
+        GameObject target = Find(objectName);
+        Button button = target == null ? null : target.GetComponent<Button>();
+        bool clicked = button != null && button.enabled && button.interactable;
+        if (button == null)
+        {
+            Engine.log.Add("no receiver: " + objectName + " click");
+        }
+        else if (!clicked)
+        {
+            Engine.log.Add("not interactable: " + objectName);
+        }
+        else
+        {
+            button.onClick.Invoke();
+        }
+        Engine.Frame();
+        return clicked;
     }
 
     /// <summary>
     /// Calls method on each enabled script of the active object named objectName (or its menu
     /// clone), as the engine does for a click, a drag event or a physics contact, then runs one
     /// frame. arg is a number, or the name of an object whose Collider2D (else the object) is
-    /// passed. False (and `no receiver` logged) when no script had the method.
+    /// passed. False (and `no receiver` logged) when no script had the method; false (and
+    /// `cannot pass` logged, nothing called) when arg can't be turned into what it takes.
     /// </summary>
     public static bool Deliver(string objectName, string method, string arg = null)
     {
@@ -87,6 +123,11 @@ public static class Program
                 }
                 ParameterInfo[] parameters = info.GetParameters();
                 object[] args = parameters.Length == 0 ? null : new[] { Convert(arg, parameters[0].ParameterType) };
+                if (arg != null && args != null && args[0] == null)
+                {
+                    Engine.log.Add("cannot pass: " + arg);
+                    return false;
+                }
                 received = true;
                 try
                 {
@@ -141,7 +182,7 @@ public static class Program
         }
         if (type == typeof(bool))
         {
-            return isNumber && number != 0;
+            return isNumber ? (object)(number != 0) : null;
         }
         if (type.IsPrimitive)
         {

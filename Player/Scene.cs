@@ -434,6 +434,8 @@ public static class Scene
         GDPRPopup popup = Menu<GDPRPopup>(prefabs, GS.GDPRPopup, true);
         popup.acceptBtn = Add<Button>("AcceptBtn", popup.transform);
         popup.okBtn = Add<Button>("OkBtn", popup.transform);
+        popup.acceptBtn.onClick.AddPersistentListener(popup.AcceptBtnCallBack);
+        popup.okBtn.onClick.AddPersistentListener(popup.OkBtnCallBack);
         return popup;
     }
 }

@@ -8,8 +8,8 @@ public class MenuTests : GameTest
 {
     static void Consent()
     {
-        Do("GDPRPopup", "AcceptBtnCallBack");
-        Do("GDPRPopup", "OkBtnCallBack");
+        Assert.True(Program.Click("AcceptBtn"));
+        Assert.True(Program.Click("OkBtn"));
     }
 
     static void Back()
@@ -54,13 +54,16 @@ public class MenuTests : GameTest
     [Fact]
     public void ConsentAcceptThenOkStartsAdsAndCloses()
     {
-        Assert.False(Find("OkBtn").GetComponent<Button>().interactable);
+        Assert.False(Program.Click("OkBtn"));
+        Assert.True(Logged("not interactable: OkBtn"));
+        Assert.Equal(0, Stats.IsFirstPlay);
+        Assert.False(Logged("ads: initialize, consent True"));
+        Assert.NotNull(Find("GDPRPopup(Clone)"));
         Do("GDPRPopup", "PrivayPolicyBtnCallBack");
         Assert.True(Logged("open url: https://www.studio.example/privacy.html"));
-        Do("GDPRPopup", "AcceptBtnCallBack");
-        Assert.True(Find("OkBtn").GetComponent<Button>().interactable);
-        Assert.False(Find("AcceptBtn").GetComponent<Button>().interactable);
-        Do("GDPRPopup", "OkBtnCallBack");
+        Assert.True(Program.Click("AcceptBtn"));
+        Assert.False(Program.Click("AcceptBtn"));
+        Assert.True(Program.Click("OkBtn"));
         Assert.Equal(1, Stats.IsFirstPlay);
         Assert.True(Logged("ads: initialize, consent True"));
         Assert.Null(Find("GDPRPopup(Clone)"));

@@ -13,6 +13,20 @@ namespace UnityEngine.Events
         [NonSerialized]
         List<UnityAction> listeners = new List<UnityAction>();
 
+        // Listeners set in the scene, as the editor keeps them: cloned, pointing at the clone.
+        List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
+        class PersistentCall
+        {
+            public Object target;
+            public string methodName;
+        }
+
+        public void AddPersistentListener(UnityAction call)
+        {
+            persistentCalls.Add(new PersistentCall { target = (Object)call.Target, methodName = call.Method.Name });
+        }
+
         public void AddListener(UnityAction call)
         {
             listeners.Add(call);
@@ -28,6 +42,10 @@ namespace UnityEngine.Events
             foreach (UnityAction action in listeners.ToArray())
             {
                 action();
+            }
+            foreach (PersistentCall call in persistentCalls)
+            {
+                ((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), call.target, call.methodName))();
             }
         }
     }
