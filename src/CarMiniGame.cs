@@ -76,7 +76,8 @@ public class CarMiniGame : BaseMenu
     // Start is called before the first frame update
     void Start()
     {
-        gameStart = true;
+        // The road and the timer wait for the countdown's StartGame.
+        gameStart = false;
         // bg4 is treated as the topmost tile, so the first recycled tile is placed above it.
         lastTile = bg4;
     }

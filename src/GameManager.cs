@@ -109,7 +109,7 @@ public class GameManager : MonoBehaviour {
 			if(currentState == GameState.MainMenu)
 				Application.Quit();
 			
-			if (currentState == GameState.StoryLineScreen || currentState == GameState.MapScreen)
+			else if (currentState == GameState.StoryLineScreen || currentState == GameState.MapScreen)
 			{	
 				MenuManager.Instance.PushMenu (GameState.MainMenu);
 			}

@@ -147,7 +147,7 @@ public class TransitionAlpha : BaseTween
                     completeAction.RemoveAllListeners();
                     break;
                 case TweenType.Loop:
-                    t_ = 0;
+                    t_ = dir_ == 1 ? 0 : currentParam_.duration;
 
                     temp_ = target;
                     temp_.a = dir_ == 1 ? from : to;
@@ -164,7 +164,7 @@ public class TransitionAlpha : BaseTween
                     }
                     break;
                 case TweenType.PingPong:
-                    t_ = dir_ == 1 ? duration : 0;
+                    t_ = dir_ == 1 ? currentParam_.duration : 0;
                     dir_ *= -1;
 
                     completeAction.Invoke();

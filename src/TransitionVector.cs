@@ -69,7 +69,7 @@ public abstract class TransitionVector : BaseTween
                     completeAction.RemoveAllListeners();
                     break;
                 case TweenType.Loop:
-                    t_ = 0;
+                    t_ = dir_ == 1 ? 0 : currentParam_.duration;
                     target = dir_ == 1 ? from : to;
                     completeAction.Invoke();
                     if (useDelayInLoop)
@@ -79,7 +79,7 @@ public abstract class TransitionVector : BaseTween
                     }
                     break;
                 case TweenType.PingPong:
-                    t_ = dir_ == 1 ? duration : 0;
+                    t_ = dir_ == 1 ? currentParam_.duration : 0;
                     dir_ *= -1;
                     completeAction.Invoke();
                     if (useDelayInLoop)

@@ -90,6 +90,12 @@ public class LevelTests : GameTest
         Transform tile1 = Find("Tile1").transform, tile2 = Find("Tile2").transform, tile4 = Find("Tile4").transform;
         Transform car = Find("Car").transform;
         Wait(1f);
+        Assert.Equal(0f, tile1.localPosition.y);
+        Do("CarScene", "CallSirf");
+        Wait(4.9f);
+        Assert.Equal(0f, tile1.localPosition.y);
+        Assert.Equal("Go", Find("GameStartCounter").GetComponent<Text>().text);
+        Wait(1.1f);
         Assert.InRange(tile1.localPosition.y, -520f, -480f);
         Wait(4.5f);
         Assert.InRange(tile1.localPosition.y - tile4.localPosition.y, 1270f, 1300f);

@@ -95,6 +95,25 @@ public class SystemTests : GameTest
         Assert.Equal(0f, image.color.a);
         Assert.Equal(1, done);
         Assert.True(fade == null);
+
+        // A ping-pong on an entry of 2 s comes back over 2 s; a loop played in reverse starts again from its end.
+        TransitionAlpha pingPong = Child("PingPong", Canvas).AddComponent<Image>().gameObject.AddComponent<TransitionAlpha>();
+        TransitionAlpha loop = Child("Loop", Canvas).AddComponent<Image>().gameObject.AddComponent<TransitionAlpha>();
+        foreach (TransitionAlpha alpha in new[] { pingPong, loop })
+        {
+            alpha.to = 0;
+            alpha.runOnStart = false;
+            alpha.oneTime = false;
+        }
+        pingPong.type = TweenType.PingPong;
+        pingPong.transitionParams = new[] { new TransitionParams { duration = 2 } };
+        loop.type = TweenType.Loop;
+        Wait(0.1f);
+        pingPong.start(true, 0);
+        loop.playReverse();
+        Wait(2.5f);
+        Assert.InRange(pingPong.GetComponent<Image>().color.a, 0.2f, 0.3f);
+        Assert.InRange(loop.GetComponent<Image>().color.a, 0.4f, 0.6f);
     }
 
     [Fact]
