@@ -71,7 +71,6 @@ public class DressupForDateItems : MonoBehaviour, IDragHandler, IBeginDragHandle
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        Vector3 endPosition = GetComponent<RectTransform>().localPosition;
         GetComponent<RectTransform>().localPosition = startPosition;
     }
 
@@ -119,7 +118,6 @@ public class DressupForDateItems : MonoBehaviour, IDragHandler, IBeginDragHandle
                 DressupForDate.Instance.subGridLipstick.transform.GetChild(0).GetComponent<UnityEngine.UI.ScrollRect>().verticalNormalizedPosition = 1;
                 SoundManager.Instance.Play_OneShot(SoundManager.Instance.levelBtnPop);
             }
-            Vector3 endPosition = GetComponent<RectTransform>().localPosition;
             // Returning the button here means the next category drag starts from its original
             // slot.
             GetComponent<RectTransform>().localPosition = startPosition;

@@ -99,8 +99,6 @@ public class GameManager : MonoBehaviour {
     }
 
     void Update() {
-		int mask = 1 << LayerMask.NameToLayer("UI");
-
 		// Escape is the Android back button. On MainMenu it quits, StoryLineScreen and MapScreen
 		// go back to MainMenu, and every other state goes to MapScreen.
 		if (Input.GetKeyDown(KeyCode.Escape))

@@ -160,7 +160,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
         userRub = false;
         if (actionOnItem != ActionOnItem.DragSubMenuAppear)
         {
-            Vector3 localPos = GetComponent<RectTransform>().localPosition;
             //reset Starting Value
             GetComponent<RectTransform>().position = startPosition;
 
@@ -330,7 +329,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                         {
                             other.gameObject.SetActive(false);
 
-                            Vector3 localPos = GetComponent<RectTransform>().localPosition;
                             //reset Starting Value
                             GetComponent<RectTransform>().position = startPosition;
                         }
@@ -371,7 +369,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                         if (Weeping.Instance.firstEyeLinerRemoveWithCotton.GetComponent<Image>().color.a == 1)
                         {
                             other.gameObject.SetActive(false);
-                            Vector3 localPos = GetComponent<RectTransform>().localPosition;
                             //reset Starting Value
                             GetComponent<RectTransform>().position = startPosition;
                         }
@@ -439,7 +436,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
                 CancelInvoke("StartFillingBar");
                 // The short delay lets the full bar be seen before it is hidden and reset to zero.
                 Invoke("ResetBarFiller", 0.2f);
-                Vector3 localPos = GetComponent<RectTransform>().localPosition;
                 //reset Starting Value
                 GetComponent<RectTransform>().position = startPosition;
 
@@ -637,7 +633,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
         Invoke("ParticelDeactive", 2.0f);
         Weeping.Instance.isEyeDropComplete = true;
         Weeping.Instance.dragableEyeDropBottle.SetActive(true);
-        Vector3 localPos = GetComponent<RectTransform>().localPosition;
         //reset Starting Value
         GetComponent<RectTransform>().position = startPosition;
         Weeping.Instance.dragableEyeDropBottle.GetComponent<InteractableItem>().enabled = false;

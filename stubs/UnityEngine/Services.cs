@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (not the real one): Time, Input, Application, PlayerPrefs, Debug, LayerMask.
+// Stands in for the Unity engine (not the real one): Time, Input, Application, PlayerPrefs, Debug.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -118,14 +118,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Engine.Log(message == null ? "Null" : message.ToString());
-        }
-    }
-
-    public struct LayerMask
-    {
-        public static int NameToLayer(string layerName)
-        {
-            return layerName == "Default" ? 0 : layerName == "UI" ? 5 : -1;
         }
     }
 }
