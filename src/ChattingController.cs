@@ -39,9 +39,7 @@ public class ChattingController : MonoBehaviour
             HandControllerAfterMovie();
             messageNumber++;
             yield return new WaitForSeconds(5f);
-            // The array length equals the count of messages revealed so far.
-            int[] messageUpNumber = new int[messageNumber];
-            for(int a = 0; a < messageUpNumber.Length; a++)
+            for(int a = 0; a < messageNumber; a++)
             {
                 if(messagesForMovie[a].GetComponent<TransitionMove>() != null)
                 {

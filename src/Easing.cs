@@ -97,8 +97,7 @@ public static class Easing
 	/// From 0 to 1 with d 1, at t 0.5: 1 * 0.25 + 0 = 0.25. At t = d the result is b + c.
 	/// </summary>
 	public static float EaseInQuad (float t, float b, float c, float d) {
-        float a = c;
-		return a*(t /= d)*t + b;
+		return c*(t /= d)*t + b;
 	}
 
 
@@ -106,7 +105,6 @@ public static class Easing
 	/// Same case: -1 * 0.5 * (0.5 - 2) = 0.75. It is fast at first and reaches b + c at t = d.
 	/// </summary>
 	public static float EaseOutQuad (float t, float b, float c, float d) {
-        float a = -c;
-		return a*(t /= d)*(t-2) + b;
+		return -c*(t /= d)*(t-2) + b;
 	}
 }
