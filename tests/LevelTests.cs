@@ -262,7 +262,7 @@ public class LevelTests : GameTest
         Vector3 place = tissue.position;
         Rub("TissueDragable", "Eye");
         Assert.False(w.hand.activeSelf);
-        // A tool whose bar fills goes back to its own world place (issue 8).
+        // A tool whose bar fills goes back to its own world place.
         Assert.Equal(place, tissue.position);
         Assert.False(w.firstWaterRemoveWithTissue.activeSelf);
         Do("TissueDragable", "OnTriggerExit2D", "Eye");
